@@ -11,7 +11,7 @@ namespace Update
     public static class GlobalVariables
     {
         public static WebClient FileDownloader = new WebClient();
-        public static readonly string RepoUrl = "https://files.example/apphub/raw/main/";
+        public static readonly string RepoUrl = Environment.GetEnvironmentVariable("MABELHUB_REPO_URL") ?? "https://files.example/apphub/raw/main/";
         public static readonly string AppFolderBase = CrossPlatformFileSystem.GetPath(FolderName.Appdata, "Example Vendor") + "/";
         public static readonly string AppFolderMain = AppFolderBase + "MabelHUB/";
     }
