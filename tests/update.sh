@@ -3,7 +3,7 @@
 cd "$(dirname "$0")/.."
 t=$(mktemp -d); pass=0; fail=0
 check() { if eval "$2"; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $1"; fi; }
-cp -r stubs/repo "$t/repo"; printf 'MabelHUB.exe\r\nVersion.txt\r\n' > "$t/repo/Files.list"
+cp -r stubs/repo "$t/repo"; sed -i 's/$/\r/' "$t/repo/Files.list"
 python3 -m http.server 8766 --bind 127.0.0.1 --directory "$t/repo" > /dev/null 2>&1 & server=$!
 trap 'kill $server; rm -rf "$t"' EXIT
 export XDG_CONFIG_HOME=$t/config MABELHUB_REPO_URL=http://127.0.0.1:8766/
