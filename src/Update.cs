@@ -35,11 +35,11 @@ namespace Update
                 Thread.Sleep(1);
             }
 
-            string[] fileUrls = GlobalVariables.FileDownloader.DownloadString(GlobalVariables.RepoUrl + "Files.list").Trim().Split('\n');
+            string[] fileNames = GlobalVariables.FileDownloader.DownloadString(GlobalVariables.RepoUrl + "Files.list").Trim().Split('\n');
 
-            for (int i = 0; i < fileUrls.Length; i++)
+            for (int i = 0; i < fileNames.Length; i++)
             {
-                string fileName = fileUrls[i].Trim();
+                string fileName = fileNames[i].Trim();
                 GlobalVariables.FileDownloader.DownloadFile(GlobalVariables.RepoUrl + fileName, GlobalVariables.AppFolderMain + fileName);
             }
             
